@@ -60,7 +60,7 @@ namespace System.Device.Location
     public class GeoCoordinateWatcher
     {
         // 位置の入力となる環境変数
-        public const string SETTING_NAME = "GEO_POSITION";
+        private const string SETTING_NAME = "GEO_POSITION";
 
         public event EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> PositionChanged;
 
