@@ -4,7 +4,7 @@ namespace CaoProv.GeoCoordinateWatcher.Example
 {
     /// <summary>
     /// Plays the CAO engine's part, which is not on this machine: connects the controller, lists
-    /// its variables and reads each variable named on the command line.
+    /// its variables, reads each variable named on the command line and releases the controller.
     /// </summary>
     internal static class Program
     {
@@ -19,6 +19,7 @@ namespace CaoProv.GeoCoordinateWatcher.Example
             catch (Exception ex)
             {
                 Console.Error.WriteLine(ex.Message);
+                controller.Dispose();
                 return 1;
             }
 
@@ -36,6 +37,7 @@ namespace CaoProv.GeoCoordinateWatcher.Example
             }
 
             controller.Disconnect();
+            controller.Dispose();
             return 0;
         }
     }

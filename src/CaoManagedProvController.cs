@@ -180,7 +180,8 @@ namespace CaoProv.GeoCoordinateWatcher
 
         protected override void DisposeManagedObjects()
         {
-
+            watcher.PositionChanged -= Watcher_PositionChanged;
+            watcher.Dispose();
         }
 
         protected override void DisposeUnmanagedObjects()

@@ -1,7 +1,7 @@
 // Stand-in for ORiN2.ManagedCaoProvBase, the managed provider base library of the ORiN2 SDK, which
 // the CAO engine loads on Windows. Only the members that the provider overrides or calls are here,
-// with the calls a host makes to drive a controller (Connect, Disconnect, AddVariable) and the
-// registration that regasm would do, written to the registry that the runtime keeps.
+// with the calls a host makes to drive a controller (Connect, Disconnect, AddVariable, Dispose) and
+// the registration that regasm would do, written to the registry that the runtime keeps.
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -37,7 +37,7 @@ namespace ORiN2.ManagedCaoProvBase
     /// <summary>
     /// Base of every provider object. Name and Parent are set before FinalInitialize runs.
     /// </summary>
-    public abstract class CaoManagedProvBase
+    public abstract class CaoManagedProvBase : IDisposable
     {
         public string Name { get; private set; }
 
@@ -55,6 +55,15 @@ namespace ORiN2.ManagedCaoProvBase
 
         protected virtual void FinalInitialize(string bstrName, string bstrOption, CaoManagedProvBase parent)
         {
+        }
+
+        /// <summary>
+        /// ホストがオブジェクトを解放する時に呼ぶ
+        /// </summary>
+        public void Dispose()
+        {
+            DisposeManagedObjects();
+            DisposeUnmanagedObjects();
         }
 
         protected abstract void DisposeManagedObjects();

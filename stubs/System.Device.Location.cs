@@ -6,6 +6,7 @@
 //   denied                  started, Permission Denied
 //   latitude,longitude      started, Ready and Granted, Position set to that fix (invariant
 //                           culture, for example 35.5,139.25) and PositionChanged raised once
+// Once disposed it cannot be started again.
 using System.Globalization;
 
 namespace System.Device.Location
@@ -57,10 +58,12 @@ namespace System.Device.Location
         Denied
     }
 
-    public class GeoCoordinateWatcher
+    public class GeoCoordinateWatcher : IDisposable
     {
         // 位置の入力となる環境変数
         private const string SETTING_NAME = "GEO_POSITION";
+
+        private bool disposed;
 
         public event EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> PositionChanged;
 
@@ -79,6 +82,10 @@ namespace System.Device.Location
         /// </summary>
         public bool TryStart(bool suppressPermissionPrompt, TimeSpan timeout)
         {
+            if (disposed)
+            {
+                throw new ObjectDisposedException(GetType().Name);
+            }
             string setting = Environment.GetEnvironmentVariable(SETTING_NAME);
             if (string.IsNullOrEmpty(setting))
             {
@@ -112,6 +119,15 @@ namespace System.Device.Location
         public void Stop()
         {
             Status = GeoPositionStatus.NoData;
+        }
+
+        /// <summary>
+        /// Stops and releases the device.
+        /// </summary>
+        public void Dispose()
+        {
+            Stop();
+            disposed = true;
         }
     }
 }

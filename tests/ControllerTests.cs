@@ -89,7 +89,7 @@ namespace CaoProv.GeoCoordinateWatcher.Tests
         }
 
         [Fact]
-        public void TextReadsNotAcquiredBeforeAFixAndKeepsTheLastFixAfterDisconnect()
+        public void TextReadsNotAcquiredBeforeAFixKeepsTheLastFixAfterDisconnectAndDisposeReleasesTheDevice()
         {
             CaoManagedProvController controller = new CaoManagedProvController();
             Assert.Equal("Not acquired yet", Read(controller, "Location"));
@@ -100,6 +100,9 @@ namespace CaoProv.GeoCoordinateWatcher.Tests
             controller.Disconnect();
             Assert.Equal(-33.5, Read(controller, "Location_Latitude"));
             Assert.Equal(151.25, Read(controller, "Location_Longitude"));
+
+            controller.Dispose();
+            Assert.Throws<ObjectDisposedException>(() => controller.Connect("GPS", ""));
         }
     }
 }
