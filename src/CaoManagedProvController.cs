@@ -157,17 +157,17 @@ namespace CaoProv.GeoCoordinateWatcher
             {
                 // Any failure to start within the timeout makes the connect throw, so no
                 // controller is left connected without a running watcher.
-                throw new NotSupportedException(string.Format("Can not start location services"));
+                throw new NotSupportedException("Can not start location services");
             }
             //無効になっていないか
             if (watcher.Status == GeoPositionStatus.Disabled)
             {
-                throw new NotSupportedException(string.Format("GPS is disabled"));
+                throw new NotSupportedException("GPS is disabled");
             }
             //アプリケーションに対する許可を取得しているか
             if (watcher.Permission != GeoPositionPermission.Granted)
             {
-                throw new NotSupportedException(string.Format("No permission for Applications to access GPS"));
+                throw new NotSupportedException("No permission for Applications to access GPS");
             }
         }
 
